@@ -80,7 +80,7 @@ public class PlayerController : MonoBehaviour {
     }
     void LevelcompleteDelay()
     {
-        uimanager.levelComplete.SetActive(true);
+        uimanager.LevelCompleted();
     }
     private void OnTriggerEnter(Collider other)
     {

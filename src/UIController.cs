@@ -45,7 +45,7 @@ public class UIController : BaseUI {
         if (AdsManager.Instance != null)
         {
             AdsManager.Instance.Show_AdmobBanner();
-            
+            AdsManager.Instance.OnPurchaseSucceedCallBack += AdsManager_Instance_OnPurchaseSucceedCallBack;
         }
 
         if (SoundController.instance_ != null)
@@ -263,6 +263,7 @@ public class UIController : BaseUI {
                     print("remove ads btn clicked");
                     if (AdsManager.Instance != null)
                     {
+                        AdsManager.Instance.BuyProduct(Constant.SKU_Remove_ads);
                     }
 
                     break;
@@ -360,6 +361,7 @@ public class UIController : BaseUI {
         print("remove ads btn clicked");
         if (AdsManager.Instance != null)
         {
+            AdsManager.Instance.BuyProduct(Constant.SKU_Remove_ads);
         }
     }
    

@@ -1,21 +1,8 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The engine stand-in is one static world, so the tests run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class RuleTests
+public class RuleTests : GameTest
 {
-    public RuleTests()
-    {
-        Engine.Reset();
-        PlayerPrefs.DeleteAll();
-        Constant.SelectedMission = 1;
-        Constant.SelectedLevel = 1;
-    }
-
     [Fact]
     public void CashIsAddedAndOverspendingLeavesZero()
     {
@@ -71,15 +58,5 @@ public class RuleTests
         string played = Printed(() => { sound.ButtonClickPlay(); sound.MenuMusicPlay(); });
         Assert.Contains("plays click once", played);
         Assert.Contains("plays menu", played);
-    }
-
-    public static string Printed(Action action)
-    {
-        TextWriter console = Console.Out;
-        StringWriter printed = new StringWriter();
-        Console.SetOut(printed);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return printed.ToString();
     }
 }
