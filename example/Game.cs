@@ -219,8 +219,8 @@ public static class Game
             levelManager.vehiclePosList[i].position = new Vector3(i * 4 + 2, 0, 5);
             levelManager.vehiclePosList[i].rotation = new Quaternion(0, 0.7071f, 0, 0.7071f);
         }
-        levelManager.LevelList = new GameObject[9];
-        for (int i = 0; i < 9; i++)
+        levelManager.LevelList = new GameObject[10];
+        for (int i = 0; i < 10; i++)
         {
             Level level = Make<Level>("Level " + (i + 1), null, false);
             GameObject go = levelManager.LevelList[i] = level.gameObject;

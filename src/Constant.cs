@@ -57,11 +57,11 @@ public class Constant : MonoBehaviour
 
 	public static void SetTotalLevelsUnlock()
 	{
-		// Only clearing the highest unlocked level unlocks the next, and the count stops at 9.
+		// Only clearing the highest unlocked level unlocks the next, and the count stops at 10.
 		if(SelectedLevel == GetTotalLevelsUnlock())
 		{
 			int val = GetTotalLevelsUnlock() + 1;
-			if(val<10)
+			if(val<=10)
 			{
 				PlayerPrefs.SetInt("TotalLevelsUnlock_" + SelectedMission , val);
 			}

@@ -8,6 +8,8 @@ public class LevelCompelteUI : BaseUI
 
     void Start()
     {
+        ui_manager = FindObjectOfType<UIManager>();
+
         if (SoundController.instance_ != null)
         {
             SoundController.instance_.LevelClearClickPlay();

@@ -134,7 +134,7 @@ public class PlayerController : MonoBehaviour {
             CirclefillFirst = false;
             uimanager.Progressbar.fillAmount = 0;
         }
-        else if(other.gameObject.tag=="FinalDestinatin")
+        else if(other.gameObject.tag=="FinalDestination")
         {
             CirclefillSecond = false;
             uimanager.Progressbar.fillAmount = 0;

@@ -181,7 +181,10 @@ public class JobTests : GameTest
         StartLevel1();
         UIManager ui = Find<UIManager>();
         Level level = Find<LevelManager>().currentlevel;
-        string printed = Play("enter FirstPoint", "wait 4", "enter FinalDestination", "wait 6");
+        string printed = Play("enter FirstPoint", "wait 4", "enter FinalDestination", "wait 0.5", "exit FinalDestination", "wait 3");
+        Assert.False(ui.levelComplete.activeSelf);
+        Assert.Equal(0, ui.Progressbar.fillAmount);
+        printed += Play("enter FinalDestination", "wait 6");
         LevelCompelteUI complete = ui.levelComplete.GetComponent<LevelCompelteUI>();
         Assert.True(ui.levelComplete.activeSelf);
         Assert.Contains("would show level complete ad", printed);
@@ -196,6 +199,11 @@ public class JobTests : GameTest
         UIController menu = Find<UIController>();
         Assert.True(menu.levelSelectionPanel.activeSelf);
         Assert.True(menu.levelSelectionPanel.GetComponent<LevelSelection>().levelList[1].interactable);
+        PlayerPrefs.SetInt("TotalLevelsUnlock_1", 9);
+        Play("click missions", "click mission1", "click level9", "wait 0.5", "enter FirstPoint", "wait 4", "enter FinalDestination", "wait 6");
+        Assert.Equal(10, Constant.GetTotalLevelsUnlock());
+        Play("click NextLevel", "wait 0.1", "click level10", "wait 0.5");
+        Assert.True(Find<LevelManager>().LevelList[9].activeSelf);
     }
 
     [Fact]

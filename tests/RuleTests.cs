@@ -16,7 +16,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void LevelsUnlockOnlyFromTheHighestAndNeverPastNinePerMission()
+    public void LevelsUnlockOnlyFromTheHighestAndNeverPastTenPerMission()
     {
         Constant.SelectedMission = 2;
         Constant.SetTotalLevelsUnlock();
@@ -25,7 +25,7 @@ public class RuleTests : GameTest
         Assert.Equal(2, Constant.GetTotalLevelsUnlock());
         for (Constant.SelectedLevel = 2; Constant.SelectedLevel < 12; Constant.SelectedLevel++)
             Constant.SetTotalLevelsUnlock();
-        Assert.Equal(9, Constant.GetTotalLevelsUnlock());
+        Assert.Equal(10, Constant.GetTotalLevelsUnlock());
         Constant.SelectedMission = 1;
         Assert.Equal(1, Constant.GetTotalLevelsUnlock());
     }
