@@ -29,7 +29,7 @@ public class Level : MonoBehaviour {
             GameOver();
         }  
     }
-    public void myfuntion()
+    public void StartPeopleWalking()
     {
         // Every entry needs an Animator and a SWS.splineMove, or this throws.
         for(int i=0;i<PeopleArray.Length; i++)

@@ -51,7 +51,7 @@ public class PlayerController : MonoBehaviour {
     void FirstPoint()
     {
         levelmanager.currentlevel.CameraFirstPoint.SetActive(true);
-        levelmanager.currentlevel.myfuntion();
+        levelmanager.currentlevel.StartPeopleWalking();
         // Kinematic holds the vehicle still while people board. Delay releases it two seconds
         // later.
         gameObject.GetComponent<Rigidbody>().isKinematic = true;
