@@ -45,7 +45,7 @@ public class Level : MonoBehaviour {
     {
         // Disabling this component stops Update, so GameOver runs only once. Finishing or crashing
         // also disables it, which freezes the clock.
-        GetComponent<Level>().enabled = false;
+        enabled = false;
         uimanager.GameOver();
     }
 

@@ -75,7 +75,7 @@ public class PlayerController : MonoBehaviour {
         levelmanager.currentlevel.CameraSecond.SetActive(true);
         gameObject.GetComponent<Rigidbody>().isKinematic = true;
         // Stops the level clock so a timeout cannot end the level after it is won.
-        levelmanager.currentlevel.GetComponent<Level>().enabled = false;
+        levelmanager.currentlevel.enabled = false;
         Invoke("LevelcompleteDelay", 2);
     }
     void LevelcompleteDelay()
@@ -116,7 +116,7 @@ public class PlayerController : MonoBehaviour {
         {
             // Stops the clock so the timeout GameOver does not also fire. The one-second delay
             // lets Blast play first.
-            levelmanager.currentlevel.GetComponent<Level>().enabled = false;
+            levelmanager.currentlevel.enabled = false;
             Blast.SetActive(true);
             Invoke("GameOverDelay", 1);
         }
