@@ -74,25 +74,19 @@ public class Constant : MonoBehaviour
 		return PlayerPrefs.GetInt("TotalCash");
 	}
 
-	/// <summary>
-	/// Adds newCount to the balance instead of replacing it.
-	/// </summary>
-	public static void SetTotalCash(int newCount)
+	public static void AddCash(int amount)
 	{
-		int tCash = GetTotalCash();
-		int newTCash = tCash + newCount;
-		PlayerPrefs.SetInt("TotalCash" , newTCash);
+		PlayerPrefs.SetInt("TotalCash" , GetTotalCash() + amount);
 	}
 
-	public static void ConsumeCash(int newCount)
+	public static void ConsumeCash(int amount)
 	{
-		int tCash = GetTotalCash();
-		int newTCash = tCash - newCount;
+		int newTotalCash = GetTotalCash() - amount;
 
 		// Overspending stores 0, e.g. 30 minus 50 gives 0.
-		if(newTCash>=0)
+		if(newTotalCash>=0)
 		{
-			PlayerPrefs.SetInt("TotalCash" , newTCash);
+			PlayerPrefs.SetInt("TotalCash" , newTotalCash);
 		}
 		else
 		{

@@ -24,7 +24,7 @@ public class LevelCompelteUI : BaseUI
         // The integer overload excludes the max, so this awards 50 to 199.
         int totalCash = Random.Range(50,200);
         cashTxt.text = totalCash.ToString();
-        Constant.SetTotalCash(totalCash);
+        Constant.AddCash(totalCash);
     }
     public void NextLevel()
     {

@@ -86,7 +86,7 @@ public class JobTests : GameTest
         Play("click garage", "click vehicle3");
         Assert.StartsWith("Not Enough Cash", popup.MSG.text);
         Assert.False(popup.PopUpBtns[0].activeSelf);
-        Constant.SetTotalCash(700);
+        Constant.AddCash(700);
         Play("click vehicle3", "click NoBtn");
         Assert.False(popup.gameObject.activeSelf);
         Play("click vehicle3", "click YesBtn");

@@ -6,8 +6,8 @@ public class RuleTests : GameTest
     [Fact]
     public void CashIsAddedAndOverspendingLeavesZero()
     {
-        Constant.SetTotalCash(120);
-        Constant.SetTotalCash(30);
+        Constant.AddCash(120);
+        Constant.AddCash(30);
         Assert.Equal(150, Constant.GetTotalCash());
         Constant.ConsumeCash(100);
         Assert.Equal(50, Constant.GetTotalCash());
