@@ -16,15 +16,14 @@ public class LevelCompelteUI : BaseUI
         }
 
         // The integer max is exclusive, so any index is valid. An empty batchesList throws.
-        int tempInt = Random.Range(0, batchesList.Length);
-        batchesList[tempInt].SetActive(true);
+        batchesList[Random.Range(0, batchesList.Length)].SetActive(true);
 
         Constant.SetTotalLevelsUnlock();
 
         // The integer overload excludes the max, so this awards 50 to 199.
-        int totalCash = Random.Range(50,200);
-        cashTxt.text = totalCash.ToString();
-        Constant.AddCash(totalCash);
+        int earnedCash = Random.Range(50,200);
+        cashTxt.text = earnedCash.ToString();
+        Constant.AddCash(earnedCash);
     }
     public void NextLevel()
     {
