@@ -79,14 +79,15 @@ public class Constant : MonoBehaviour
 		PlayerPrefs.SetInt("TotalCash" , GetTotalCash() + amount);
 	}
 
-	public static void ConsumeCash(int amount)
+	public static void ConsumeCash(int newCount)
 	{
-		int newTotalCash = GetTotalCash() - amount;
+		int tCash = GetTotalCash();
+		int newTCash = tCash - newCount;
 
 		// Overspending stores 0, e.g. 30 minus 50 gives 0.
-		if(newTotalCash>=0)
+		if(newTCash>=0)
 		{
-			PlayerPrefs.SetInt("TotalCash" , newTotalCash);
+			PlayerPrefs.SetInt("TotalCash" , newTCash);
 		}
 		else
 		{
